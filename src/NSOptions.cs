@@ -25,7 +25,7 @@ namespace ZalviMex
 			string Path = Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName;
 			string dir = System.IO.Path.GetDirectoryName( Path );
 
-			filename = dir + @"\" + file;
+			filename = System.IO.Path.Combine( dir, file );
 
 			propDoc = new XmlDocument( );
 			// create new file if file not exist
